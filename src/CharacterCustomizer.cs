@@ -233,7 +233,7 @@ public class CharacterCustomizer : MonoBehaviour
 
 	/// <summary>
 	/// Returns a player's saved outfit through the out parameters; with no saved data it takes a
-	/// start outfit and writes the prefab's ids under that player's keys.
+	/// start outfit and saves it under that player's keys.
 	/// </summary>
 	public void Load(int index, out int skin, out int head, out int face, out int shirt, out int pants)
 	{
@@ -242,11 +242,11 @@ public class CharacterCustomizer : MonoBehaviour
 			//New player, make an outfit for them 
 			OutfitManager.instance.GetPlayerStartOutfit(out skin, out head, out face, out shirt, out pants);
 
-			Save(0, characterPrefabs[index].skinID, index);
-			Save(1, characterPrefabs[index].headPieceID, index);
-			Save(2, characterPrefabs[index].facePropID, index);
-			Save(3, characterPrefabs[index].upperID, index);
-			Save(4, characterPrefabs[index].lowerID, index);
+			Save(0, skin, index);
+			Save(1, head, index);
+			Save(2, face, index);
+			Save(3, shirt, index);
+			Save(4, pants, index);
 		}
 		else
 		{

@@ -85,7 +85,7 @@ public class Level : MonoBehaviour
 		if (ambientAudio)
 		{
 			ambientAudio.loop = true;
-			ambientAudio.volume = 0.0f;
+			ambientAudio.volume = ambientSoundLevel;
 			if (ambientAudio.clip)
 			{
 				ambientAudio.Play();

@@ -46,7 +46,7 @@ public class Quad : LevelMesh
 			{
 				Vector3 newSplitScale = new Vector3(sizeX, sizeY, 1f);
 
-				Vector3 newPosition = transform.TransformPoint(new Vector3(newSplitScale.x * x + scale.x * 0.5f, newSplitScale.y * y + scale.y * 0.5f, 0f));
+				Vector3 newPosition = transform.TransformPoint(new Vector3(newSplitScale.x * x + newSplitScale.x * 0.5f - scale.x * 0.5f, newSplitScale.y * y + newSplitScale.y * 0.5f - scale.y * 0.5f, 0f));
 				GameObject newSplit = new GameObject("Split quad");
 				Quad splitQuad = newSplit.AddComponent<Quad>();
 				splitQuad.transform.position = newPosition;

@@ -1,0 +1,11 @@
+/*
+ * Marks a group of menu ribbons as open or closed.
+ */
+using UnityEngine;
+
+public class MenuRibbonGroup : MonoBehaviour
+{
+	public enum State { Open, Closed }
+
+	public State state;
+}
