@@ -40,7 +40,7 @@ public class MenuScene
 		customizer = Scenes.Add<CharacterCustomizer>("Customizer");
 		customizer.viewCamera = Scenes.Add<Camera>("View camera");
 		customizer.itemLists = new GameObject[] { new GameObject("Skin list"), new GameObject("Head list") };
-		customizer.characterPrefabs = new CharacterOutfit[] { Prefab("Player 1"), Prefab("Player 2") };
+		customizer.characterPrefabs = new CharacterOutfit[] { Prefab("Player 0"), Prefab("Player 1") };
 
 		preview = Scenes.Add<Level>("Preview level");
 		Scenes.Add<Camera>("Camera A", preview.transform).transform.position = new Vector3(0f, 2f, -6f);
