@@ -1,5 +1,5 @@
 /*
- * Builds a tube through the children of Nodes. Each node adds a ring of sides vertices at the
+ * Builds a tube through the children of Nodes. Each node adds a ring of sides + 1 vertices at the
  * given radius, turned by the node's local rotation, and consecutive rings are joined by quads.
  * Start creates a Root and one node a unit forward when Nodes is missing.
  */
@@ -58,10 +58,10 @@ public class Tube : LevelMesh
 				node.name = "node " + nodeId;
 			}
 
-			for (int i = 0; i < sides; i ++)
+			for (int i = 0; i <= sides; i ++)
 			{
 				// Corners are 360/sides degrees apart, every 60 for 6 sides, and each direction
-				// doubles as the outward normal.
+				// doubles as the outward normal; corner sides repeats corner 0 with U at xMax for the seam.
 				Vector3 corner = new Vector3(Mathf.Cos(i * 360f / sides * Mathf.Deg2Rad), Mathf.Sin(i * 360f / sides * Mathf.Deg2Rad), 0f);
 				
 				Vector2 uv = new Vector2(textureFrame.xMin + i * (textureFrame.width / sides),
@@ -76,11 +76,11 @@ public class Tube : LevelMesh
 		{
 			for (int i = 0; i < sides; i ++)
 			{
-				int ni = (i + 1) % sides;
-				// Ring n starts at vertex n*sides; with 6 sides, side 5 wraps through ni = 0,
-				// joining vertices 5, 0, 6 and 11.
-				mesh.AddTriangles(new int[] {n * sides + i, n * sides + ni, ((n + 1) * sides) + ni,
-					n * sides + i, ((n + 1) * sides) + ni, ((n + 1) * sides) + i});
+				int ni = i + 1;
+				// Ring n starts at vertex n*(sides+1); with 6 sides, side 5 ends at the seam corner,
+				// joining vertices 5, 6, 13 and 12.
+				mesh.AddTriangles(new int[] {n * (sides + 1) + i, n * (sides + 1) + ni, ((n + 1) * (sides + 1)) + ni,
+					n * (sides + 1) + i, ((n + 1) * (sides + 1)) + ni, ((n + 1) * (sides + 1)) + i});
 			}
 		}
 
@@ -90,7 +90,7 @@ public class Tube : LevelMesh
 			for (int v = 1; v < sides; v++)
 			{
 				mesh.AddTriangles(new int[] {0, (v + 1) % sides, v});
-				mesh.AddTriangles(new int[] {sides * (nodes.childCount - 1), (sides * (nodes.childCount - 1)) + v, (sides * (nodes.childCount - 1)) + ((v + 1) % sides)});
+				mesh.AddTriangles(new int[] {(sides + 1) * (nodes.childCount - 1), ((sides + 1) * (nodes.childCount - 1)) + v, ((sides + 1) * (nodes.childCount - 1)) + ((v + 1) % sides)});
 			}
 		}
 

@@ -125,8 +125,9 @@ public class LevelTests : SceneTest
 		Assert.Equal("Root", tube.nodes.GetComponentsInChildren<Transform>()[1].name);
 		Assert.Equal("node 1", tube.nodes.GetComponentsInChildren<Transform>()[2].name);
 		Assert.Equal(2, tube.nodes.GetComponentsInChildren<MeshHandle>().Length);
-		Assert.Equal(8, MeshOf(tube).vertexCount);
-		Near(new Vector3(1f, 0f, 1f), MeshOf(tube).vertices[4]);
+		Assert.Equal(10, MeshOf(tube).vertexCount);
+		Near(new Vector3(1f, 0f, 1f), MeshOf(tube).vertices[5]);
+		Assert.True(MeshOf(tube).uv[4].x > MeshOf(tube).uv[3].x);
 		Assert.Equal(24, MeshOf(tube).triangles.Length);
 		Assert.Equal(42, MeshOf(capped).triangles.Length);
 	}

@@ -119,6 +119,14 @@ public class MenuTests : SceneTest
 	}
 
 	[Fact]
+	public void PreviewSpawnsWhenFollowingIsEnabledFirst()
+	{
+		menu.customizer.SetEnabled(true);
+		Frames(1);
+		Assert.True(menu.customizer.characters[0]);
+	}
+
+	[Fact]
 	public void ViewCameraSnapsToTheLevelThenWandersOrFollows()
 	{
 		Transform view = menu.customizer.viewCamera.transform;
