@@ -193,8 +193,6 @@ public class CharacterCustomizer : MonoBehaviour
 	
 	void Load()
 	{
-		int integerValue;
-
 		for (int p = 0; p < 2; p++)
 		{
 			// Only CAT_0 marks a player as saved; when present, the other four keys are read with
@@ -214,20 +212,15 @@ public class CharacterCustomizer : MonoBehaviour
 				continue;
 			}
 
-			integerValue = PlayerPrefs.GetInt(s_pre + p + "_" + "CAT_0", 0);
-			characterPrefabs[p].skinID = integerValue;
+			characterPrefabs[p].skinID = PlayerPrefs.GetInt(s_pre + p + "_" + "CAT_0", 0);
 			
-			integerValue = PlayerPrefs.GetInt(s_pre + p + "_" + "CAT_1", 0);
-			characterPrefabs[p].headPieceID = integerValue;
+			characterPrefabs[p].headPieceID = PlayerPrefs.GetInt(s_pre + p + "_" + "CAT_1", 0);
 			
-			integerValue = PlayerPrefs.GetInt(s_pre + p + "_" + "CAT_2", 0);
-			characterPrefabs[p].facePropID = integerValue;
+			characterPrefabs[p].facePropID = PlayerPrefs.GetInt(s_pre + p + "_" + "CAT_2", 0);
 			
-			integerValue = PlayerPrefs.GetInt(s_pre + p + "_" + "CAT_3", 0);
-			characterPrefabs[p].upperID = integerValue;
+			characterPrefabs[p].upperID = PlayerPrefs.GetInt(s_pre + p + "_" + "CAT_3", 0);
 			
-			integerValue = PlayerPrefs.GetInt(s_pre + p + "_" + "CAT_4", 0);
-			characterPrefabs[p].lowerID = integerValue;
+			characterPrefabs[p].lowerID = PlayerPrefs.GetInt(s_pre + p + "_" + "CAT_4", 0);
 		}
 	}
 
@@ -250,20 +243,15 @@ public class CharacterCustomizer : MonoBehaviour
 		}
 		else
 		{
-			int integerValue = PlayerPrefs.GetInt(s_pre + index + "_" + "CAT_0", 0);
-			skin = integerValue;
+			skin = PlayerPrefs.GetInt(s_pre + index + "_" + "CAT_0", 0);
 
-			integerValue = PlayerPrefs.GetInt(s_pre + index + "_" + "CAT_1", 0);
-			head = integerValue;
+			head = PlayerPrefs.GetInt(s_pre + index + "_" + "CAT_1", 0);
 			
-			integerValue = PlayerPrefs.GetInt(s_pre + index + "_" + "CAT_2", 0);
-			face = integerValue;
+			face = PlayerPrefs.GetInt(s_pre + index + "_" + "CAT_2", 0);
 			
-			integerValue = PlayerPrefs.GetInt(s_pre + index + "_" + "CAT_3", 0);
-			shirt = integerValue;
+			shirt = PlayerPrefs.GetInt(s_pre + index + "_" + "CAT_3", 0);
 			
-			integerValue = PlayerPrefs.GetInt(s_pre + index + "_" + "CAT_4", 0);
-			pants = integerValue;
+			pants = PlayerPrefs.GetInt(s_pre + index + "_" + "CAT_4", 0);
 		}
 	}
 
@@ -300,7 +288,7 @@ public class CharacterCustomizer : MonoBehaviour
 				continue;
 			}
 
-			CharacterOutfit newCharacter = Instantiate(characterPrefabs[spawned], spawnpoints[i].transform.position, spawnpoints[i].transform.rotation) as CharacterOutfit;
+			CharacterOutfit newCharacter = Instantiate(characterPrefabs[spawned], spawnpoints[i].transform.position, spawnpoints[i].transform.rotation);
 
 			if (characters[spawned])
 			{
