@@ -181,13 +181,13 @@ public class CharacterCustomizer : MonoBehaviour
 
 	void Save(int cat, int id)
 	{
-		PlayerPrefs.SetInt(s_pre + targetID + "_" + "CAT_" + cat, id);
+		PlayerPrefs.SetInt(s_pre + targetID + "_CAT_" + cat, id);
 		PlayerPrefs.Save();
 	}
 	
 	void Save(int cat, int id, int playerID)
 	{
-		PlayerPrefs.SetInt(s_pre + playerID + "_" + "CAT_" + cat, id);
+		PlayerPrefs.SetInt(s_pre + playerID + "_CAT_" + cat, id);
 		PlayerPrefs.Save();
 	}
 	
@@ -197,7 +197,7 @@ public class CharacterCustomizer : MonoBehaviour
 		{
 			// Only CAT_0 marks a player as saved; when present, the other four keys are read with
 			// a default of 0.
-			if (!PlayerPrefs.HasKey(s_pre + p + "_" + "CAT_0"))
+			if (!PlayerPrefs.HasKey(s_pre + p + "_CAT_0"))
 			{
 				Debug.Log("Player " + p + ": no outfit data found. Generating..");
 
@@ -212,15 +212,15 @@ public class CharacterCustomizer : MonoBehaviour
 				continue;
 			}
 
-			characterPrefabs[p].skinID = PlayerPrefs.GetInt(s_pre + p + "_" + "CAT_0", 0);
+			characterPrefabs[p].skinID = PlayerPrefs.GetInt(s_pre + p + "_CAT_0", 0);
 			
-			characterPrefabs[p].headPieceID = PlayerPrefs.GetInt(s_pre + p + "_" + "CAT_1", 0);
+			characterPrefabs[p].headPieceID = PlayerPrefs.GetInt(s_pre + p + "_CAT_1", 0);
 			
-			characterPrefabs[p].facePropID = PlayerPrefs.GetInt(s_pre + p + "_" + "CAT_2", 0);
+			characterPrefabs[p].facePropID = PlayerPrefs.GetInt(s_pre + p + "_CAT_2", 0);
 			
-			characterPrefabs[p].upperID = PlayerPrefs.GetInt(s_pre + p + "_" + "CAT_3", 0);
+			characterPrefabs[p].upperID = PlayerPrefs.GetInt(s_pre + p + "_CAT_3", 0);
 			
-			characterPrefabs[p].lowerID = PlayerPrefs.GetInt(s_pre + p + "_" + "CAT_4", 0);
+			characterPrefabs[p].lowerID = PlayerPrefs.GetInt(s_pre + p + "_CAT_4", 0);
 		}
 	}
 
@@ -230,7 +230,7 @@ public class CharacterCustomizer : MonoBehaviour
 	/// </summary>
 	public void Load(int index, out int skin, out int head, out int face, out int shirt, out int pants)
 	{
-		if (!PlayerPrefs.HasKey(s_pre + index + "_" + "CAT_0"))
+		if (!PlayerPrefs.HasKey(s_pre + index + "_CAT_0"))
 		{
 			//New player, make an outfit for them 
 			OutfitManager.instance.GetPlayerStartOutfit(out skin, out head, out face, out shirt, out pants);
@@ -243,15 +243,15 @@ public class CharacterCustomizer : MonoBehaviour
 		}
 		else
 		{
-			skin = PlayerPrefs.GetInt(s_pre + index + "_" + "CAT_0", 0);
+			skin = PlayerPrefs.GetInt(s_pre + index + "_CAT_0", 0);
 
-			head = PlayerPrefs.GetInt(s_pre + index + "_" + "CAT_1", 0);
+			head = PlayerPrefs.GetInt(s_pre + index + "_CAT_1", 0);
 			
-			face = PlayerPrefs.GetInt(s_pre + index + "_" + "CAT_2", 0);
+			face = PlayerPrefs.GetInt(s_pre + index + "_CAT_2", 0);
 			
-			shirt = PlayerPrefs.GetInt(s_pre + index + "_" + "CAT_3", 0);
+			shirt = PlayerPrefs.GetInt(s_pre + index + "_CAT_3", 0);
 			
-			pants = PlayerPrefs.GetInt(s_pre + index + "_" + "CAT_4", 0);
+			pants = PlayerPrefs.GetInt(s_pre + index + "_CAT_4", 0);
 		}
 	}
 
