@@ -125,11 +125,9 @@ public class Level : MonoBehaviour
 
 			// The spread lifts and pushes the aim point forward; a spread of 2 adds (0, 1.7, 2) to
 			// the players' average.
-			float shakeMag = distanceBetweenTargets;
-
 			cameraTargetPosition = GameManager.instance.PlayerAveragePosition;
 
-			cameraTargetPosition += new Vector3(0f, shakeMag - 0.3f,  shakeMag);
+			cameraTargetPosition += new Vector3(0f, distanceBetweenTargets - 0.3f,  distanceBetweenTargets);
 
 			cameraPreferredPosition = transform.TransformPoint(cameraTargetPosition + cameraBounds.offset);
 
