@@ -40,7 +40,7 @@ public class Level : MonoBehaviour
 		[SerializeField]
 		public float maxHeight = 6f;
 		[SerializeField]
-		public Vector3 offset = new Vector3(0f, 0f, 0f);
+		public Vector3 offset = Vector3.zero;
 		[SerializeField]
 		public float lookRotationSpeed = 0.1f;
 		[SerializeField]
