@@ -56,7 +56,7 @@ public class CharacterCustomizer : MonoBehaviour
 
 	void Update()
 	{
-		if (isActive && characters[targetID] && characters[targetID].gameObject) 
+		if (isActive && characters[targetID]) 
 		{
 			// Eases toward a point 5 units in front of and 2.2 above the selected character while
 			// turning toward its head.
